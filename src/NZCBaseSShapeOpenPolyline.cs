@@ -134,8 +134,8 @@ namespace Melbelor.ZAF.Base.Service {
                 // The offset is measured from the last applied position rather than from the drag
                 // start, so partly applied moves do not build up.
                 Size szOffset = new Size(location.X - m_pointPreviousMouseLocation.X, location.Y - m_pointPreviousMouseLocation.Y);
-                Size szApplicableOffset;
-                if (IsOffsetValid(szOffset, iImageWidth, iImageHeight, out szApplicableOffset)) {
+                Size szApplicableOffset = new Size(0, 0);
+                if (IsOffsetValid(szOffset, iImageWidth, iImageHeight, ref szApplicableOffset)) {
                     ApplyOffset(szOffset);
                     m_pointPreviousMouseLocation = location;
                 }

@@ -170,8 +170,8 @@ namespace Melbelor.ZAF.Base.Service {
             }
             else if (State == ActionState.MovingExistingShape) {
                 Size szOffset = new Size(location.X - m_pointPreviousMouseLocation.X, location.Y - m_pointPreviousMouseLocation.Y);
-                Size szApplicableOffset;
-                if (IsOffsetValid(szOffset, iImageWidth, iImageHeight, out szApplicableOffset)) {
+                Size szApplicableOffset = new Size(0, 0);
+                if (IsOffsetValid(szOffset, iImageWidth, iImageHeight, ref szApplicableOffset)) {
                     ApplyOffset(szOffset);
                     m_pointPreviousMouseLocation = location;
                 }
