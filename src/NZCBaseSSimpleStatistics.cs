@@ -156,6 +156,8 @@ namespace Melbelor.ZAF.Base.Service
 			m_uiN--;
 			m_dSum = m_dSum - dValue;
 			m_dSumSquared = m_dSumSquared - (dValue * dValue);
+			m_lstValues.Remove(dValue);
+			m_bListIsSorted = false;
 		}
 
 		private double CalculateMean()
@@ -298,8 +300,8 @@ namespace Melbelor.ZAF.Base.Service
 		}
 
 		/// <summary>
-		/// The sort is cached until the next Add clears the flag, so repeated quartile reads sort
-		/// only once.
+		/// The sort is cached until the next Add or Remove clears the flag, so repeated quartile
+		/// reads sort only once.
 		/// </summary>
 		private void SortList()
 		{
@@ -320,7 +322,7 @@ namespace Melbelor.ZAF.Base.Service
 		{
 			double dResult = double.NaN;
 
-			if (lstSortedValues.Count > 1)
+			if (lstSortedValues.Count > 0)
 			{
 				if ((lstSortedValues.Count % 2d) == 0)
 				{
