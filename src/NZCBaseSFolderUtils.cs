@@ -79,10 +79,12 @@ namespace Melbelor.ZAF.Base.Service {
             // The shared documents path is read from the Shell Folders registry key under
             // LocalMachine; if that key is absent, OpenSubKey returns null and reading Name
             // throws.
-            return Registry.GetValue(
-                Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders").Name,
-                "Common Documents",
-                string.Empty).ToString();
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders")) {
+                return Registry.GetValue(
+                    key.Name,
+                    "Common Documents",
+                    string.Empty).ToString();
+            }
         }
     }
 }

@@ -22,6 +22,7 @@ namespace Melbelor.ZAF.Base.Service
     {
       // Drawing starts with one vertex; MouseUp adds the following ones.
       m_lstResizeHandles.Add(new NZCBaseSShapeResizeHandle(location, Cursors.SizeAll));
+      m_pointCurrentMouseLocation = location;
       m_graphicsPath = new GraphicsPath();
     } //constructor
 
@@ -60,9 +61,8 @@ namespace Melbelor.ZAF.Base.Service
       foreach (NZCBaseSShapeResizeHandle resizeHandle in m_lstResizeHandles)
       {
         Point currentVertex = resizeHandle.Location;
-        // Point.Empty doubles as "no previous vertex", so a vertex exactly at (0,0) gets no
-        // segment drawn into it.
-        if (previousVertex != Point.Empty)
+        // The first vertex has no previous vertex, so no segment is drawn into it.
+        if (resizeHandle != m_lstResizeHandles[0])
         {
           e.Graphics.DrawLine(pen, fctConvertPointToDisplayPoint.Invoke(previousVertex), fctConvertPointToDisplayPoint.Invoke(currentVertex));
         } //if
@@ -254,6 +254,8 @@ namespace Melbelor.ZAF.Base.Service
       base.MouseUp(location);
       if (State == ActionState.DrawingNewShape)
       {
+        // The vertex is the rubber-band end, which UpdateLocation has clamped to the image.
+        location = m_pointCurrentMouseLocation;
         bool bIsNewPoint = true;
         if (m_lstResizeHandles.Count > 0)
         {
@@ -266,7 +268,6 @@ namespace Melbelor.ZAF.Base.Service
         } //if
         if (bIsNewPoint)
         {
-          // The new vertex is not clamped to the image here; only the rubber-band preview is.
           m_lstResizeHandles.Add(new NZCBaseSShapeResizeHandle(location, Cursors.SizeAll));
         } //if
       } //if
@@ -307,8 +308,9 @@ namespace Melbelor.ZAF.Base.Service
     /// <returns>mask image</returns>
     public override Bitmap GenerateMask()
     {
-      // Mask size is the bounds' size, so zero width or height makes the Bitmap constructor throw.
-      Bitmap bitmapMask = new Bitmap(m_rectShapeBounds.Width, m_rectShapeBounds.Height);
+      // The bounds' width and height run from the first to the last vertex pixel, so the mask is
+      // one pixel larger on each axis to hold the last ones.
+      Bitmap bitmapMask = new Bitmap(m_rectShapeBounds.Width + 1, m_rectShapeBounds.Height + 1);
       GraphicsPath graphicsPath = new GraphicsPath();
       if (m_lstResizeHandles.Count > 2)
       {
@@ -327,6 +329,7 @@ namespace Melbelor.ZAF.Base.Service
         gfx.Clear(Color.White);
         gfx.FillPath(Brushes.Black, graphicsPath);
       } //using
+      graphicsPath.Dispose();
       return bitmapMask;
     } //GenerateMask
 
@@ -380,8 +383,7 @@ namespace Melbelor.ZAF.Base.Service
         minY = Math.Min(minY, resizeHandle.Location.Y);
         maxY = Math.Max(maxY, resizeHandle.Location.Y);
       } //foreach
-      // Width is max-min, without +1, so a mask spanning both extreme vertex pixels is one pixel
-      // short on each axis.
+      // Width is max-min, without +1; GenerateMask adds the last pixel on each axis.
       m_rectShapeBounds = new Rectangle(minX, minY, maxX - minX, maxY - minY);
     } //UpdateRectangle
 

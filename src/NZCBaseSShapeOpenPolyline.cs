@@ -24,6 +24,7 @@ namespace Melbelor.ZAF.Base.Service {
             // The first click becomes the first vertex, and later vertices are added on mouse up
             // while drawing.
             m_lstResizeHandles.Add(new NZCBaseSShapeResizeHandle(location, Cursors.SizeAll));
+            m_pointCurrentMouseLocation = location;
 
             m_graphicsPath = new GraphicsPath();
             UpdateGraphicsPath();
@@ -50,9 +51,8 @@ namespace Melbelor.ZAF.Base.Service {
             foreach (NZCBaseSShapeResizeHandle resizeHandle in m_lstResizeHandles) {
                 Point pointCurrentLocation = resizeHandle.Location;
 
-                // Point.Empty marks "no previous vertex yet", so a vertex placed exactly at (0,0)
-                // gets no segment drawn into it.
-                if (pointPreviousLocation != Point.Empty) {
+                // The first vertex has no previous vertex, so no segment is drawn into it.
+                if (resizeHandle != m_lstResizeHandles[0]) {
                     e.Graphics.DrawLine(pen, fctConvertPointToDisplayPoint(pointPreviousLocation), fctConvertPointToDisplayPoint(pointCurrentLocation));
                 }
                 pointPreviousLocation = pointCurrentLocation;
@@ -166,6 +166,8 @@ namespace Melbelor.ZAF.Base.Service {
             // A vertex is added on every mouse up while drawing, which includes the clicks of a
             // double click that ends drawing.
             if (State == ActionState.DrawingNewShape) {
+                // The vertex is the rubber-band end, which UpdateLocation has clamped to the image.
+                location = m_pointCurrentMouseLocation;
                 bool bAddPoint = true;
                 // Clicking within the last handle's hit area adds no duplicate vertex.
                 if ((m_lstResizeHandles.Count > 0) && (m_lstResizeHandles[m_lstResizeHandles.Count - 1].HitTest(location))) {
@@ -195,9 +197,9 @@ namespace Melbelor.ZAF.Base.Service {
         }
 
         public override Bitmap GenerateMask() {
-            // The mask is the size of the bounds, so the shape's rightmost and bottom vertices
-            // fall one pixel outside it.
-            Bitmap bmpMask = new Bitmap(m_rectShapeBounds.Width, m_rectShapeBounds.Height);
+            // The bounds' width and height run from the first to the last vertex pixel, so the mask
+            // is one pixel larger on each axis to hold the last ones.
+            Bitmap bmpMask = new Bitmap(m_rectShapeBounds.Width + 1, m_rectShapeBounds.Height + 1);
 
             GraphicsPath graphicsPath = new GraphicsPath();
             // With fewer than three vertices the path stays empty and the mask comes out all
@@ -216,6 +218,7 @@ namespace Melbelor.ZAF.Base.Service {
                 graphics.Clear(Color.White);
                 graphics.FillPath(Brushes.Black, graphicsPath);
             }
+            graphicsPath.Dispose();
 
             return bmpMask;
         }

@@ -158,11 +158,11 @@ namespace Melbelor.ZAF.Base.Service {
 
         public override void UpdateLocation(Point location, int iImageWidth, int iImageHeight) {
             if (State == ActionState.DrawingNewShape) {
-                HandleResizeWithFixedCorner(ValidateLocation(location, iImageWidth, iImageHeight));
+                HandleResizeWithFixedCorner(ValidateLocation(location, iImageWidth, iImageHeight), iImageWidth, iImageHeight);
             }
             else if (State == ActionState.ModifyingExistingShape) {
                 if (m_eResizingFixedPart == ResizingFixedPart.FixedCorner) {
-                    HandleResizeWithFixedCorner(ValidateLocation(location, iImageWidth, iImageHeight));
+                    HandleResizeWithFixedCorner(ValidateLocation(location, iImageWidth, iImageHeight), iImageWidth, iImageHeight);
                 }
                 else {
                     HandleResizeWithFixedLine(ValidateLocation(location, iImageWidth, iImageHeight));
@@ -226,11 +226,15 @@ namespace Melbelor.ZAF.Base.Service {
             }
         }
 
-        private void HandleResizeWithFixedCorner(Point location) {
+        private void HandleResizeWithFixedCorner(Point location, int iImageWidth, int iImageHeight) {
             if (m_bSquare) {
                 // The square side is the larger of the two distances. With the fixed corner at
                 // (10,10) and the mouse at (4,20), the side is 10, giving X=0 and Y=10.
                 int iNewWidth = Math.Max(Math.Abs(m_pointFixedCornerLocation.X - location.X), Math.Abs(m_pointFixedCornerLocation.Y - location.Y));
+                // The side is held to the room between the fixed corner and the image border on
+                // the mouse's side of each axis, so the square stays inside the image.
+                iNewWidth = Math.Min(iNewWidth, (location.X < m_pointFixedCornerLocation.X) ? m_pointFixedCornerLocation.X : iImageWidth - 1 - m_pointFixedCornerLocation.X);
+                iNewWidth = Math.Min(iNewWidth, (location.Y < m_pointFixedCornerLocation.Y) ? m_pointFixedCornerLocation.Y : iImageHeight - 1 - m_pointFixedCornerLocation.Y);
                 // The square grows toward the side where the mouse is, on each axis separately.
                 if (location.X < m_pointFixedCornerLocation.X) {
                     m_rectShapeBounds.X = m_pointFixedCornerLocation.X - iNewWidth;

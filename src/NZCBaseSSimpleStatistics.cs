@@ -153,11 +153,13 @@ namespace Melbelor.ZAF.Base.Service
 
 		public void Remove(double dValue)
 		{
-			m_uiN--;
-			m_dSum = m_dSum - dValue;
-			m_dSumSquared = m_dSumSquared - (dValue * dValue);
-			m_lstValues.Remove(dValue);
-			m_bListIsSorted = false;
+			if (m_lstValues.Remove(dValue))
+			{
+				m_uiN--;
+				m_dSum = m_dSum - dValue;
+				m_dSumSquared = m_dSumSquared - (dValue * dValue);
+				m_bListIsSorted = false;
+			}
 		}
 
 		private double CalculateMean()
@@ -217,7 +219,7 @@ namespace Melbelor.ZAF.Base.Service
 		{
 			double dResult = double.NaN;
 
-			if (m_lstValues.Count > 2)
+			if (m_lstValues.Count > 0)
 			{
 				this.SortList();
 				dResult = m_lstValues[0];
@@ -230,7 +232,7 @@ namespace Melbelor.ZAF.Base.Service
 		{
 			double dResult = double.NaN;
 
-			if (m_lstValues.Count > 2)
+			if (m_lstValues.Count > 0)
 			{
 				this.SortList();
 				dResult = m_lstValues[m_lstValues.Count - 1];

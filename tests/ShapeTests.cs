@@ -108,6 +108,11 @@ namespace Melbelor.ZAF.Base.Service.Tests {
             Drag(square, new Point(10, 20), new Point(30, 25));
             Assert.Equal(new Rectangle(0, 10, 30, 30), square.ShapeBounds);
             Assert.True(((NZCBaseSShapeRectangle)square.Clone()).IsSquare);
+
+            NZCBaseSShapeRectangle squareAtTheBorder = new NZCBaseSShapeRectangle(String.Empty, new Rectangle(85, 10, 0, 0), true);
+            squareAtTheBorder.StartDrawingNewShapeAction();
+            squareAtTheBorder.UpdateLocation(new Point(90, 150), ImageSize, ImageSize);
+            Assert.Equal(new Rectangle(85, 10, 14, 14), squareAtTheBorder.ShapeBounds);
         }
 
         [Fact]
@@ -203,6 +208,11 @@ namespace Melbelor.ZAF.Base.Service.Tests {
             polyline.StartMovingShapeAction(new Point(0, 0));
             polyline.UpdateLocation(new Point(-20, 0), ImageSize, ImageSize);
             Assert.Equal(new Rectangle(0, 10, 50, 89), polyline.ShapeBounds);
+
+            NZCBaseSShapeOpenPolyline flat = new NZCBaseSShapeOpenPolyline(String.Empty, new Point(10, 99));
+            AddVertices(flat, new Point(50, 150), new Point(90, 99), new Point(90, 99));
+            Assert.Equal(new[] { new Point(10, 99), new Point(50, 99), new Point(90, 99) }, flat.ShapePoints);
+            Assert.Equal(new Size(81, 1), flat.GenerateMask().Size);
         }
 
         [Fact]
@@ -215,7 +225,8 @@ namespace Melbelor.ZAF.Base.Service.Tests {
             Assert.False(polygon.HitTest(new Point(20, 45)));
 
             Bitmap mask = polygon.GenerateMask();
-            Assert.Equal(new Size(40, 40), mask.Size);
+            Assert.Equal(new Size(41, 41), mask.Size);
+            Assert.True(IsColor(mask, 40, 20, Color.Black));
             Assert.True(IsColor(mask, 35, 5, Color.Black));
             Assert.True(IsColor(mask, 5, 35, Color.White));
             Bitmap bitmap = Paint(polygon, false);
@@ -227,6 +238,10 @@ namespace Melbelor.ZAF.Base.Service.Tests {
             polygon.StartMovingShapeAction(new Point(0, 0));
             polygon.UpdateLocation(new Point(80, 0), ImageSize, ImageSize);
             Assert.Equal(new Rectangle(59, 10, 40, 40), polygon.ShapeBounds);
+
+            NZCBaseSShapeClosedPolyline outside = new NZCBaseSShapeClosedPolyline(String.Empty, new Point(10, 10));
+            AddVertices(outside, new Point(50, 10), new Point(50, 150), new Point(50, 150));
+            Assert.Equal(new[] { new Point(10, 10), new Point(50, 10), new Point(50, 99) }, outside.ShapePoints);
         }
 
         [Theory]

@@ -69,7 +69,9 @@ namespace Melbelor.ZAF.Base.Service.Tests {
             NZCBaseSSimpleStatistics two = Of(2, 4);
             Assert.Equal(2, two.Var);
             Assert.Equal(1, two.SEM, 10);
-            foreach (double dValue in new[] { two.Min, two.Max, two.Q1, two.Q2, two.Q3 }) {
+            Assert.Equal(2, two.Min);
+            Assert.Equal(4, two.Max);
+            foreach (double dValue in new[] { two.Q1, two.Q2, two.Q3 }) {
                 Assert.True(double.IsNaN(dValue));
             }
         }
